@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class LivesBar : MonoBehaviour
+{
+    public GameObject character;
+    public Player characterP;
+    public PlayerShip characterZ;
+
+    Transform[] hearts = new Transform[10];
+
+    private void Awake()
+    {
+        character = GameObject.FindGameObjectWithTag("Player");
+        try
+        {
+            characterP = character.GetComponent<Player>();
+            characterZ = character.GetComponent<PlayerShip>();
+        }
+        catch { }
+        for (int i = 0; i < hearts.Length; i++)
+        {
+            hearts[i] = transform.GetChild(i);
+        }       
+    }
+
+    public void Refresh()
+    {
+        for (int i = 0; i < hearts.Length; i++)
+        {
+            try 
+            {
+                if (i < characterP.Lives)
+                {
+                    hearts[i].gameObject.SetActive(true);
+                }
+                else
+                {
+                    hearts[i].gameObject.SetActive(false);
+                }
+            }
+            catch
+            {    
+                try
+                {
+                    if (i < characterZ.Lives)
+                    {
+                        hearts[i].gameObject.SetActive(true);
+                    }
+                    else
+                    {
+                        hearts[i].gameObject.SetActive(false);
+                    }
+                }          
+                catch  {   }
+            }                      
+        }        
+    }
+}

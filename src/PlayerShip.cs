@@ -4,7 +4,7 @@ using UnityEngine;
 /// The player's ship flies forward at ForwardSpeed, fires on a timer, steers sideways, and spends
 /// boost charges to ram enemies.
 /// </summary>
-public class PlayerShip : MonoBehaviour
+public class PlayerShip : Player
 {
     private float ang;
     private float TimerS;
@@ -22,15 +22,13 @@ public class PlayerShip : MonoBehaviour
 
     [SerializeField]
     private int lives;
-    public int Lives
+    public override int Lives
     {
         get { return lives; }
         // Values above maxlives are dropped and do not change lives. Values of zero or less are
         // still stored.
         set { if (value < maxlives + 1) { lives = value; livesbar.Refresh();livesbarempty.Refresh(); } }
     }
-    [SerializeField]
-    public int maxlives = 4;
     [SerializeField]
     private AudioClip getHit;
     [SerializeField]
@@ -52,7 +50,6 @@ public class PlayerShip : MonoBehaviour
     private bool Att = true;
     private float _walkCooldown = 0.2f;
 
-    public bool GetDialogue;
     public void MoveRight()
     {
         _walkTime = _walkCooldown;
@@ -112,7 +109,7 @@ public class PlayerShip : MonoBehaviour
         PlayerShip plr = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerShip>();
         plr.BMIdleAfterAttack0();
     }
-    public void BMIdleAfterAttack0()
+    public override void BMIdleAfterAttack0()
     {
         AttAlready = false;
     }
@@ -153,7 +150,7 @@ public class PlayerShip : MonoBehaviour
     [SerializeField]
     float TimerEnd = 4;
     public bool unsafezone;
-    public void RecieveDamage0(int dm)
+    public override void RecieveDamage0(int dm)
     {
         // While invulnerable, hits do no damage and play no sound, but the death check below still
         // runs.
@@ -353,7 +350,7 @@ public class PlayerShip : MonoBehaviour
 
     }
 
-    public void Respawn(bool tr)
+    public override void Respawn(bool tr)
     {
         Lives = maxlives;
         invulnerable = false;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-public class Zark : MonoBehaviour
+public class Zark : Player
 {
     private enum MoveState
     {
@@ -21,7 +21,7 @@ public class Zark : MonoBehaviour
     /// Values above maxlives are dropped entirely, not clamped. With maxlives 4 and lives 3,
     /// healing by 2 leaves lives at 3.
     /// </summary>
-    public int Lives
+    public override int Lives
     {
         get
         {
@@ -93,11 +93,6 @@ public class Zark : MonoBehaviour
     private float SetTimer = .04f;
     [SerializeField]
     private float SetInvTimer = 1f;
-    /// <summary>
-    /// Also sets the starting lives in Start and the value restored by respawn and full heal.
-    /// </summary>
-    [SerializeField]
-    public int maxlives = 4;
 
     //Private
     private bool Att = true;
@@ -118,7 +113,6 @@ public class Zark : MonoBehaviour
     private int lives;
     private LivesBar livesbar;
     private LivesBarEmpty livesbarempty;
-    public bool GetDialogue;
     private bool AttAlready;
     [SerializeField]
     private AudioClip getHit;
@@ -223,7 +217,7 @@ public class Zark : MonoBehaviour
         sp.BMIdleAfterAttack0();
     }
 
-    public void BMIdleAfterAttack0()
+    public override void BMIdleAfterAttack0()
     {
         _moveStatePlayer = MoveState.Idle;
         AttAlready = false;
@@ -468,7 +462,7 @@ public class Zark : MonoBehaviour
 
     }
 
-    public void RecieveDamage0(int dm)
+    public override void RecieveDamage0(int dm)
     {
         // During invulnerability no damage is taken, but the death check still runs.
         if (!invulnerable)
@@ -554,7 +548,7 @@ public class Zark : MonoBehaviour
         Zark sp = GameObject.FindGameObjectWithTag("Player").GetComponent<Zark>();
         sp.Respawn(tr);
     }
-    public void Respawn(bool tr)
+    public override void Respawn(bool tr)
     {
         Lives = maxlives;
         invulnerable = false;

@@ -1,0 +1,92 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: does Unity's part. It registers the scenes, opens scene 0 and runs typed commands,
+/// one a line, from standard input or from the file named as the only argument.
+/// </summary>
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Scenes.Register();
+        Application.LoadLevel(0);
+        TextReader input = args.Length == 1 ? new StreamReader(args[0]) : Console.In;
+        string line;
+        while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
+        {
+            int hash = line.IndexOf('#');
+            string[] w = (hash >= 0 ? line.Substring(0, hash) : line).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0) continue;
+            try { Do(w); }
+            catch (Exception e) { Console.WriteLine("? " + line.Trim() + ": " + e.Message); }
+        }
+        if (Engine.QuitRequested) Console.WriteLine("Application.Quit: the game has ended.");
+    }
+
+    static void Do(string[] w)
+    {
+        string rest = string.Join(" ", w.Skip(1));
+        switch (w[0])
+        {
+            case "load": Application.LoadLevel(int.Parse(w[1])); break;
+            case "axis": Engine.Axis(w[1], float.Parse(w[2])); break;
+            case "hold": Engine.Hold(rest); break;
+            case "release": Engine.Release(rest); break;
+            case "press": Engine.Hold(rest); Engine.Step(); Engine.Release(rest); break;
+            case "run": Engine.Run(float.Parse(w[1])); Console.WriteLine(State()); break;
+            case "show": Console.WriteLine(Show(rest)); break;
+            case "click":
+                float number;
+                bool hasNumber = w.Length > 3 && float.TryParse(w[w.Length - 1], out number);
+                int m = hasNumber ? w.Length - 2 : w.Length - 1;
+                GameObject target = GameObject.Find(string.Join(" ", w.Skip(1).Take(m - 1)));
+                if (target == null) throw new ArgumentException("no active object of that name");
+                target.SendMessage(w[m], hasNumber ? (object)float.Parse(w[w.Length - 1]) : null);
+                break;
+            default: throw new ArgumentException("unknown command");
+        }
+    }
+
+    static GameObject Named(string name)
+    {
+        return GameObject.Find(name) ?? Engine.Objects().FirstOrDefault(go => go.name == name);
+    }
+
+    public static string State()
+    {
+        GameObject p = GameObject.FindWithTag("Player") ?? Engine.Objects().FirstOrDefault(go => go.tag == "Player");
+        Player hero = p == null ? null : p.GetComponent<Player>();
+        return FormattableString.Invariant($"t={Engine.time:0.00} scene={Application.loadedLevel} player={(p == null ? "none" : p.transform.position.ToString())} lives={(hero == null ? "-" : hero.Lives + "/" + hero.maxlives)} points={Global.points} BW={Global.BW} BossRoom={Global.BossRoom} DaEnd={Global.DaEnd} timeScale={Time.timeScale}");
+    }
+
+    public static string Show(string name)
+    {
+        GameObject go = Named(name);
+        if (go == null) return name + ": not in the scene";
+        string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position;
+        if (go.transform.childCount > 0)
+            s += " children " + Enumerable.Range(0, go.transform.childCount).Count(i => go.transform.GetChild(i).gameObject.activeSelf) + "/" + go.transform.childCount;
+        Text text = go.GetComponent<Text>();
+        if (text != null) s += " text=\"" + text.text + "\"";
+        SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
+        if (sr != null && sr.sprite != null) s += " sprite=" + sr.sprite.name + " color=" + sr.color;
+        Animator a = go.GetComponent<Animator>();
+        if (a != null) s += " state=" + Engine.State(a);
+        AudioSource au = go.GetComponent<AudioSource>();
+        if (au != null) s += FormattableString.Invariant($" clip={(au.clip == null ? "none" : au.clip.name)} volume={au.volume:0.###} playing={au.isPlaying}");
+        Player hero = go.GetComponent<Player>();
+        DamageReceiver receiver = go.GetComponent<DamageReceiver>();
+        BossDamageReceiver boss = go.GetComponent<BossDamageReceiver>();
+        if (hero != null) s += " lives=" + hero.Lives + "/" + hero.maxlives;
+        if (receiver != null) s += " lives=" + receiver.Lives;
+        if (boss != null) s += " lives=" + boss.Lives + "/" + boss.maxlives;
+        return s;
+    }
+}

@@ -16,7 +16,7 @@ public static class Program
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
-        Application.LoadLevel(0);
+        Load(0);
         TextReader input = args.Length == 1 ? new StreamReader(args[0]) : Console.In;
         string line;
         while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
@@ -30,12 +30,19 @@ public static class Program
         if (Engine.QuitRequested) Console.WriteLine("Application.Quit: the game has ended.");
     }
 
+    /// <summary>Opens a scene and runs its first frame, as Unity does before it takes any input.</summary>
+    static void Load(int scene)
+    {
+        Application.LoadLevel(scene);
+        Engine.Step();
+    }
+
     static void Do(string[] w)
     {
         string rest = string.Join(" ", w.Skip(1));
         switch (w[0])
         {
-            case "load": Application.LoadLevel(int.Parse(w[1])); break;
+            case "load": Load(int.Parse(w[1])); break;
             case "axis": Engine.Axis(w[1], float.Parse(w[2])); break;
             case "hold": Engine.Hold(rest); break;
             case "release": Engine.Release(rest); break;
@@ -75,6 +82,8 @@ public static class Program
             s += " children " + Enumerable.Range(0, go.transform.childCount).Count(i => go.transform.GetChild(i).gameObject.activeSelf) + "/" + go.transform.childCount;
         Text text = go.GetComponent<Text>();
         if (text != null) s += " text=\"" + text.text + "\"";
+        Slider slider = go.GetComponent<Slider>();
+        if (slider != null) s += FormattableString.Invariant($" value={slider.value:0.###}");
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
         if (sr != null && sr.sprite != null) s += " sprite=" + sr.sprite.name + " color=" + sr.color;
         Animator a = go.GetComponent<Animator>();

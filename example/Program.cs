@@ -78,6 +78,9 @@ public static class Program
         GameObject go = Named(name);
         if (go == null) return name + ": not in the scene";
         string s = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position;
+        Quaternion r = go.transform.rotation;
+        if (r.z != 0) s += FormattableString.Invariant($" angle={2 * Math.Atan2(r.z, r.w) * 180 / Math.PI:0.#}");
+        if (go.transform.localScale.x != 1) s += " scale.x=" + go.transform.localScale.x;
         if (go.transform.childCount > 0)
             s += " children " + Enumerable.Range(0, go.transform.childCount).Count(i => go.transform.GetChild(i).gameObject.activeSelf) + "/" + go.transform.childCount;
         Text text = go.GetComponent<Text>();
@@ -87,7 +90,7 @@ public static class Program
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
         if (sr != null && sr.sprite != null) s += " sprite=" + sr.sprite.name + " color=" + sr.color;
         Animator a = go.GetComponent<Animator>();
-        if (a != null) s += " state=" + Engine.State(a);
+        if (a != null) s += " state=" + Engine.State(a) + string.Concat(Engine.Bools(a).Select(b => " " + b));
         AudioSource au = go.GetComponent<AudioSource>();
         if (au != null) s += FormattableString.Invariant($" clip={(au.clip == null ? "none" : au.clip.name)} volume={au.volume:0.###} playing={au.isPlaying}");
         Player hero = go.GetComponent<Player>();

@@ -54,7 +54,8 @@ namespace UnityEngine
         public static IEnumerable<GameObject> ActiveObjects() { return objects.Where(go => go.activeInHierarchy).ToList(); }
 
         public static string State(Animator a) { return a.state; }
-        public static bool Bool(Animator a, string name) { bool v; return a.bools.TryGetValue(name, out v) && v; }
+        /// <summary>The names of the animator's bools that are true.</summary>
+        public static string[] Bools(Animator a) { return a.bools.Where(b => b.Value).Select(b => b.Key).ToArray(); }
 
         /// <summary>Calls the behaviour's OnStateExit whenever the animator leaves that state.</summary>
         public static void AddBehaviour(Animator a, string state, StateMachineBehaviour b)

@@ -46,7 +46,7 @@ namespace UnityEngine
             return a + (b - a) * t;
         }
 
-        public override string ToString() { return FormattableString.Invariant($"({x:0.##}, {y:0.##})"); }
+        public override string ToString() { return FormattableString.Invariant($"({Math.Round(x, 2) + 0.0}, {Math.Round(y, 2) + 0.0})"); }
     }
 
     public struct Quaternion

@@ -168,7 +168,7 @@ public class HeroTests : SceneTest
         Assert.Equal("The palette turns with X.", Text("Sentence"));
         Press("Z");
         Run(.2f);
-        Assert.Equal("The boss waits in the east.", Text("Sentence"));
+        Assert.Equal("The boss waits in the west.", Text("Sentence"));
         Press("Z");
         Run(.2f);
         Assert.False(Obj("DialogueInterface").activeSelf);

@@ -201,7 +201,6 @@ namespace UnityEngine
             foreach (Transform c in children) c.Shift(d);
         }
 
-        public Transform parent { get { return parentT; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
 

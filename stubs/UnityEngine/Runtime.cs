@@ -13,7 +13,7 @@ namespace UnityEngine
         public static float timeScale = 1;
     }
 
-    public enum KeyCode { None, Escape, Space, X, Z }
+    public enum KeyCode { Escape, X, Z }
 
     public static class Input
     {

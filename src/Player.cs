@@ -6,6 +6,9 @@ using UnityEngine;
 /// </summary>
 public abstract class Player : MonoBehaviour
 {
+    /// <summary>
+    /// Also sets the starting lives in Start and the value restored by respawn and full heal.
+    /// </summary>
     [SerializeField]
     public int maxlives = 4;
     public bool GetDialogue;

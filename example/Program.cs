@@ -50,12 +50,12 @@ public static class Program
             case "run": Engine.Run(float.Parse(w[1])); Console.WriteLine(State()); break;
             case "show": Console.WriteLine(Show(rest)); break;
             case "click":
-                float number;
+                float number = 0;
                 bool hasNumber = w.Length > 3 && float.TryParse(w[w.Length - 1], out number);
                 int m = hasNumber ? w.Length - 2 : w.Length - 1;
                 GameObject target = GameObject.Find(string.Join(" ", w.Skip(1).Take(m - 1)));
                 if (target == null) throw new ArgumentException("no active object of that name");
-                target.SendMessage(w[m], hasNumber ? (object)float.Parse(w[w.Length - 1]) : null);
+                target.SendMessage(w[m], hasNumber ? (object)number : null);
                 break;
             default: throw new ArgumentException("unknown command");
         }
@@ -66,14 +66,14 @@ public static class Program
         return GameObject.Find(name) ?? Engine.Objects().FirstOrDefault(go => go.name == name);
     }
 
-    public static string State()
+    static string State()
     {
         GameObject p = GameObject.FindWithTag("Player") ?? Engine.Objects().FirstOrDefault(go => go.tag == "Player");
         Player hero = p == null ? null : p.GetComponent<Player>();
         return FormattableString.Invariant($"t={Engine.time:0.00} scene={Application.loadedLevel} player={(p == null ? "none" : p.transform.position.ToString())} lives={(hero == null ? "-" : hero.Lives + "/" + hero.maxlives)} points={Global.points} BW={Global.BW} BossRoom={Global.BossRoom} DaEnd={Global.DaEnd} timeScale={Time.timeScale}");
     }
 
-    public static string Show(string name)
+    static string Show(string name)
     {
         GameObject go = Named(name);
         if (go == null) return name + ": not in the scene";

@@ -51,7 +51,7 @@ namespace UnityEngine
         public static IEnumerable<GameObject> Objects() { return objects.ToList(); }
 
         /// <summary>The scene's objects that are active, in the order they joined it.</summary>
-        public static IEnumerable<GameObject> ActiveObjects() { return objects.Where(go => go.activeInHierarchy).ToList(); }
+        internal static IEnumerable<GameObject> ActiveObjects() { return objects.Where(go => go.activeInHierarchy).ToList(); }
 
         public static string State(Animator a) { return a.state; }
         /// <summary>The names of the animator's bools that are true.</summary>

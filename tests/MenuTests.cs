@@ -208,6 +208,19 @@ public class GameFlowTests : SceneTest
         Press("Escape");
         Assert.False(Obj("PauseMenu").activeSelf);
         Run(.3f);
+
+        Place("Player", 28, 0);
+        Run(3);
+        Press("Escape");
+        Click("PauseMenu", "Respawn");
+        Run(.1f);
+        Assert.Equal(1, Application.loadedLevel);
+        Run(1.2f);
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.False(Obj("DeadMenu").activeSelf);
+        Assert.Equal(4, Hero.Lives);
+        Assert.Equal(1, Time.timeScale);
+
         Press("Escape");
         Click("PauseMenu", "ExitInMainMenu");
         Assert.Equal(0, Application.loadedLevel);

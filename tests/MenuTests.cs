@@ -172,13 +172,7 @@ public class GameFlowTests : SceneTest
         NewGame();
         Place("Player", 28, 0);
         Run(3);
-        Assert.True(Obj("DeadMenu").activeSelf);
-        Assert.False(Obj("Player").activeSelf);
-        Click("DeadMenu", "Respawn");
-        Run(1.2f);
-        Assert.Equal(2, Application.loadedLevel);
-        Assert.True(Obj("Player").activeSelf);
-        Assert.Equal(4, Hero.Lives);
+        RespawnFromDeadMenu(2);
 
         Place("Player", 28, 0);
         Run(3);

@@ -142,14 +142,7 @@ public class ShipTests : SceneTest
             Run(1.1f);
         }
         Assert.Equal(0, Ship.Lives);
-        Assert.True(Obj("DeadMenu").activeSelf);
-        Assert.False(Obj("Player").activeSelf);
-
-        Click("DeadMenu", "Respawn");
-        Run(1.2f);
-        Assert.Equal(3, Application.loadedLevel);
-        Assert.True(Obj("Player").activeSelf);
-        Assert.Equal(4, Ship.Lives);
+        RespawnFromDeadMenu(3);
     }
 
     [Fact]

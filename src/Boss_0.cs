@@ -180,14 +180,15 @@ void Start()
                 Clone3.AddComponent<FlyWithPlayerShip>();
                 Clone3.GetComponent<FlyWithPlayerShip>().active = true;
                 // After this jump IsWallLeft is still true until the next step; the recursive call
-                // then runs with a positive direction, so it goes down the right-wall branches and
-                // cannot come back here.
+                // then runs with a positive direction and goes down the right-wall branches. With a
+                // wall on the right too it is not made, since it would jump back and call here again.
                 transform.position = new Vector3(transform.position.x + 4, transform.position.y, transform.position.z);
                 GameObject Clone4 = (GameObject)Instantiate(Zapp, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
                 Clone4.AddComponent<FlyWithPlayerShip>();
                 Clone4.GetComponent<FlyWithPlayerShip>().active = true;
                 horizontal *= -1;
-                HandleMovement(horizontal);
+                if (!IsWallRight)
+                    HandleMovement(horizontal);
             }
 
             if (!IsWallRight && horizontal > 0)
@@ -202,7 +203,8 @@ void Start()
                 Clone6.AddComponent<FlyWithPlayerShip>();
                 Clone6.GetComponent<FlyWithPlayerShip>().active = true;
                 horizontal *= -1;
-                HandleMovement(horizontal);
+                if (!IsWallLeft)
+                    HandleMovement(horizontal);
             }
         }
     }

@@ -100,7 +100,7 @@ public class Enemies : MonoBehaviour
     {
         foreach (Transform check in GroundCornerChecks)
         {
-            Collider2D[] colliders = Physics2D.OverlapCircleAll(check.position, groundRadius, whatIsGround);
+            Collider2D[] colliders = Physics2D.OverlapCircleAll(check.position, groundCornerRadius, whatIsGround);
             for (int i = 0; i < colliders.Length; i++)
             {
                 if (colliders[i].gameObject != gameObject) { return true; }

@@ -73,7 +73,7 @@ public class LevelGenerator : MonoBehaviour
                             { 
                                 if (N[j] != -1)
                                 {
-                                    if (j == this.i - 1)
+                                    if (j == N.Length - 1)
                                     {
                                         for (int t = 0; t < N.Length; ++t) N[t] = -1;
                                         this.i = 0;
@@ -85,8 +85,8 @@ public class LevelGenerator : MonoBehaviour
                         }
                     }
 
-                    // The counter this.i is the shared one, not a loop variable, and it never
-                    // wraps, so there must be more challenge blocks than blocks placed in a cycle.
+                    // The counter this.i is the shared one, not a loop variable; the history is
+                    // cleared only once every challenge block has been used.
                     N[i] = Gamer;
                     i++;
 

@@ -117,6 +117,10 @@ public class MenuMaskMove : MonoBehaviour
                             // transform lands at (6, 5).
                             transform.position = new Vector3(PlatformPoints[D].position.x + transform.position.x - locktransformObject.transform.position.x, PlatformPoints[D].position.y + transform.position.y - locktransformObject.transform.position.y, transform.position.z);
                         }
+                        if (_platformMode == PlatformMode.Once)
+                        {
+                            Active = false;
+                        }
                     }
 
 

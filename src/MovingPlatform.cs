@@ -92,6 +92,15 @@ public class MovingPlatform : MonoBehaviour
                     {
                         D = 0;
                     }
+                    else if (_platformMode == PlatformMode.WithPlatformTeleport)
+                    {
+                        D = 0;
+                        transform.position = new Vector3(PlatformPoints[D].position.x, PlatformPoints[D].position.y, transform.position.z);
+                    }
+                    else if (_platformMode == PlatformMode.Once)
+                    {
+                        Active = false;
+                    }
                 }
             }
             else

@@ -21,7 +21,7 @@ public class ObjectsGenerator : MonoBehaviour
         {
             if (TimerL <= 0)
             {
-                float R1 = Random.Range(10, 100) / 50 - 1;
+                float R1 = Random.Range(10, 100) / 50f - 1;
                 if (N != NButton - 1)
                 {
                     int R = Random.Range(0, Objects.Length);

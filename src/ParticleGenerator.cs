@@ -17,7 +17,7 @@ public class ParticleGenerator : MonoBehaviour
     {
         if (TimerL <= 0)
         {
-            float R1 = Random.Range(10, 100) / 50 - 1;
+            float R1 = Random.Range(10, 100) / 50f - 1;
             if (r == false)
             {
                 GameObject part = Instantiate(Particle0, new Vector3(transform.position.x + R1, transform.position.y, transform.position.z), Quaternion.identity);

@@ -337,7 +337,7 @@ public class Zark : Player
         }
         else if (_rigidbody.velocity.y < 0)
         {
-            _rigidbody.velocity = new Vector2(_rigidbody.velocity.x, _rigidbody.velocity.y + _rigidbody.velocity.y * Physics2D.gravity.y * (fallmultiplier - 1) * Time.deltaTime);
+            _rigidbody.velocity = new Vector2(_rigidbody.velocity.x, _rigidbody.velocity.y + Physics2D.gravity.y * (fallmultiplier - 1) * Time.deltaTime);
         }
         else if (_rigidbody.velocity.y > 0 && !Input.GetButton("Jump"))
         {

@@ -51,6 +51,11 @@ public class HeroTests : SceneTest
         Run(1);
         Assert.InRange(Pos("Player").x, 51.5f, 52.5f);
         Assert.InRange(Pos("MovingPlatform").x - Pos("Player").x, -.5f, .5f);
+
+        Place("Player", 0, 30);
+        Of<Rigidbody2D>("Player").velocity = new Vector2(0, -1);
+        Run(.2f);
+        Assert.True(Of<Rigidbody2D>("Player").velocity.y < -12);
     }
 
     [Fact]
@@ -235,7 +240,8 @@ public class HeroTests : SceneTest
         Assert.NotEqual(x, Pos("Enemy0").x);
         Assert.Equal("Enemy_0_Idle", State("Enemy0"));
 
-        Place("Player", Pos("Enemy0").x + 2.5f, 0);
+        Place("Enemy0", 14, -.5f);
+        Place("Player", 14, 0);
         Run(.1f);
         Assert.Equal("Enemy_0_Attack", State("Enemy0"));
         Assert.Equal(10, System.Math.Abs(Of<Rigidbody2D>("Enemy0").velocity.x), 1);
@@ -284,6 +290,16 @@ public class HeroTests : SceneTest
         Run(.5f);
         Assert.Equal("ConveyorIdle", State("Conveyor"));
         Assert.Equal(63.5f, Pos("Player").x, 1);
+
+        Load(2);
+        SetMode(Of<MovingPlatform>("MovingPlatform"), "Once");
+        Run(4);
+        Assert.InRange(Pos("MovingPlatform").x, 58.7f, 59.2f);
+        Assert.Equal(0, Of<Rigidbody2D>("MovingPlatform").velocity.x);
+        Load(2);
+        SetMode(Of<MovingPlatform>("MovingPlatform"), "WithPlatformTeleport");
+        Run(4);
+        Assert.InRange(Pos("MovingPlatform").x, 49, 51.5f);
     }
 
     [Fact]

@@ -160,6 +160,10 @@ public class GameFlowTests : SceneTest
         Assert.InRange(Obj("Title").transform.position.y, 4.7f, 5.3f);
         Assert.InRange(left.position.x, -10.1f, -5.9f);
         Assert.InRange(Obj("MaskAnchor").transform.position.x, -4.2f, 4.2f);
+        SetMode(Of<MenuMaskMove>("MenuMask"), "Once");
+        Run(6);
+        Assert.InRange(Obj("MaskAnchor").transform.position.x, 3.6f, 4.2f);
+        Assert.Equal(0, Of<Rigidbody2D>("MenuMask").velocity.x);
         AudioSource music = Of<AudioSource>("MusicPlayer");
         Assert.True(music.isPlaying);
         Assert.Equal("MenuTheme", music.clip.name);

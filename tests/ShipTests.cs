@@ -186,6 +186,21 @@ public class ShipTests : SceneTest
     }
 
     [Fact]
+    public void S6_a_boss_between_two_walls_sidesteps_a_shot_with_one_jump()
+    {
+        AtBossRoom();
+        Vector3 boss = Pos("Boss_0");
+        Place("WallLeft", boss.x - 1.6f, boss.y);
+        Place("WallRight", boss.x + 1.6f, boss.y);
+        GameObject bullet = Engine.Objects().Last(go => go.name == "Ship_Bullet");
+        bullet.GetComponent<Ship_Bullet>().MovingSpeed = 0;
+        bullet.transform.position = Pos("BulletCheckLeft");
+        Engine.Step();
+        Assert.Equal(boss.x - 4, Pos("Boss_0").x, 1);
+        Assert.Equal(2, Count("Zapp"));
+    }
+
+    [Fact]
     public void S6_the_boss_shot_down_shows_the_end_panel_four_seconds_later()
     {
         AtBossRoom();

@@ -62,7 +62,7 @@ public class BossDamageReceiver : MonoBehaviour
     {
         if (Death != null)
         {
-            GameObject Clone = (GameObject)Instantiate(Death, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.AngleAxis(ang, Vector3.forward));
+            Instantiate(Death, transform.position, Quaternion.AngleAxis(ang, Vector3.forward));
         }
         Destroy(gameObject);
         Global.points += point * point;

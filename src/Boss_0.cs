@@ -96,13 +96,13 @@ void Start()
                 }
                 // A Zapp effect is left at both the old and the new position; each one is made to
                 // ride along with the player's forward speed.
-                GameObject Clone1 = (GameObject)Instantiate(Zapp, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                GameObject Clone1 = Instantiate(Zapp, transform.position, Quaternion.identity);
                 Clone1.AddComponent<FlyWithPlayerShip>();
                 Clone1.GetComponent<FlyWithPlayerShip>().active = true;
                 // Only x jumps; y stays where the boss is, since the boss itself rides with the
                 // player.
                 transform.position = new Vector3(target.transform.position.x + horizontal, transform.position.y, transform.position.z);
-                GameObject Clone = (GameObject)Instantiate(Zapp, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                GameObject Clone = Instantiate(Zapp, transform.position, Quaternion.identity);
                 Clone.AddComponent<FlyWithPlayerShip>();
                 Clone.GetComponent<FlyWithPlayerShip>().active = true;
                 TimerMS = TeleportTimer;
@@ -115,7 +115,7 @@ void Start()
 
                 // Asteroid fields are spawned at x = 0 at the boss's height, so prefabs are
                 // expected to be laid out around the centre line.
-                GameObject Clone = (GameObject)Instantiate(AsteroidField[Asterer], new Vector3(0, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(AsteroidField[Asterer], new Vector3(0, transform.position.y, transform.position.z), Quaternion.identity);
             }
             TimerA -= Time.deltaTime;
 
@@ -155,7 +155,7 @@ void Start()
                 // Bullets and AsteroidField must not be empty, or the index into them throws.
                 int Bulleter = UnityEngine.Random.Range(0, Bullets.Length);
 
-                GameObject Clone = (GameObject)Instantiate(Bullets[Bulleter], new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Bullets[Bulleter], transform.position, Quaternion.identity);
             }
         }
     }
@@ -176,14 +176,14 @@ void Start()
                 _rigidbody.velocity = new Vector2(horizontal * MovingSpeed, _rigidbody.velocity.y);
             else if (IsWallLeft && horizontal < 0)
             {
-                GameObject Clone3 = (GameObject)Instantiate(Zapp, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                GameObject Clone3 = Instantiate(Zapp, transform.position, Quaternion.identity);
                 Clone3.AddComponent<FlyWithPlayerShip>();
                 Clone3.GetComponent<FlyWithPlayerShip>().active = true;
                 // After this jump IsWallLeft is still true until the next step; the recursive call
                 // then runs with a positive direction and goes down the right-wall branches. With a
                 // wall on the right too it is not made, since it would jump back and call here again.
                 transform.position = new Vector3(transform.position.x + 4, transform.position.y, transform.position.z);
-                GameObject Clone4 = (GameObject)Instantiate(Zapp, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                GameObject Clone4 = Instantiate(Zapp, transform.position, Quaternion.identity);
                 Clone4.AddComponent<FlyWithPlayerShip>();
                 Clone4.GetComponent<FlyWithPlayerShip>().active = true;
                 horizontal *= -1;
@@ -195,11 +195,11 @@ void Start()
                 _rigidbody.velocity = new Vector2(horizontal * MovingSpeed, _rigidbody.velocity.y);
             else if (IsWallRight && horizontal > 0)
             {
-                GameObject Clone5 = (GameObject)Instantiate(Zapp, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                GameObject Clone5 = Instantiate(Zapp, transform.position, Quaternion.identity);
                 Clone5.AddComponent<FlyWithPlayerShip>();
                 Clone5.GetComponent<FlyWithPlayerShip>().active = true;
                 transform.position = new Vector3(transform.position.x - 4, transform.position.y, transform.position.z);
-                GameObject Clone6 = (GameObject)Instantiate(Zapp, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                GameObject Clone6 = Instantiate(Zapp, transform.position, Quaternion.identity);
                 Clone6.AddComponent<FlyWithPlayerShip>();
                 Clone6.GetComponent<FlyWithPlayerShip>().active = true;
                 horizontal *= -1;

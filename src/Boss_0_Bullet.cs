@@ -76,14 +76,14 @@ public class Boss_0_Bullet : MonoBehaviour
         {
             if (Bullet_Particle != null)
             {
-                Instantiate(Bullet_Particle, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Bullet_Particle, transform.position, Quaternion.identity);
             }
             TimerE -= Time.deltaTime;
         } else
         {
             if (Bullet_Particle_Cluster != null)
             {
-                Instantiate(Bullet_Particle_Cluster, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Bullet_Particle_Cluster, transform.position, Quaternion.identity);
             }
             Destroy(gameObject);
         }

@@ -44,7 +44,7 @@ public class DamageReceiver : MonoBehaviour
     {
         if (Death != null)
         {
-            GameObject Clone = (GameObject)Instantiate(Death, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.AngleAxis(ang, Vector3.forward));
+            Instantiate(Death, transform.position, Quaternion.AngleAxis(ang, Vector3.forward));
         }
         Destroy(gameObject);
         // With pointsLock set, kills still destroy the target but add no score.

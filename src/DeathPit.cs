@@ -22,12 +22,12 @@ public class DeathPit : MonoBehaviour
         // PitPoint must be set by then.
         if (collider.gameObject == GameObject.Find("Player"))
         {
-            collider.gameObject.transform.position = new Vector3(PitPoint.position.x, PitPoint.position.y, PitPoint.position.z);
+            collider.gameObject.transform.position = PitPoint.position;
             Player.RecieveDamage(1);
         }
         if (collider.gameObject == GameObject.Find("Zark"))
         {
-            collider.gameObject.transform.position = new Vector3(PitPoint.position.x, PitPoint.position.y, PitPoint.position.z);
+            collider.gameObject.transform.position = PitPoint.position;
             Zark.RecieveDamage(1);
         }
         if (collider.gameObject.CompareTag("Enemy"))

@@ -90,7 +90,7 @@ public class LevelGenerator : MonoBehaviour
                     N[i] = Gamer;
                     i++;
 
-                    GameObject Clone = (GameObject)Instantiate(BlocksWithChallenge[Gamer], new Vector3(x, y, z), Quaternion.identity);
+                    Instantiate(BlocksWithChallenge[Gamer], new Vector3(x, y, z), Quaternion.identity);
                 }
                 else
                 {
@@ -102,7 +102,7 @@ public class LevelGenerator : MonoBehaviour
                     Destroy(Out);
 
                     int Gamer = UnityEngine.Random.Range(0, BlocksForConnect.Length);
-                    GameObject Clone = (GameObject)Instantiate(BlocksForConnect[Gamer], new Vector3(x, y, z), Quaternion.identity);
+                    Instantiate(BlocksForConnect[Gamer], new Vector3(x, y, z), Quaternion.identity);
                 }
             }
             else
@@ -117,7 +117,7 @@ public class LevelGenerator : MonoBehaviour
                     Destroy(Out);
 
                     int Gamer = UnityEngine.Random.Range(0, BossBlocks.Length);
-                    GameObject Clone = (GameObject)Instantiate(BossBlocks[Gamer], new Vector3(x, y, z), Quaternion.identity);
+                    Instantiate(BossBlocks[Gamer], new Vector3(x, y, z), Quaternion.identity);
 
                     // Set once, so exactly one boss block is ever placed.
                     BossRoom = !BossRoom;
@@ -139,13 +139,13 @@ public class LevelGenerator : MonoBehaviour
 
                 if (!RandomAng)
                 {
-                    GameObject Clone = (GameObject)Instantiate(Enemies[Ene], new Vector3(x, y, z), Quaternion.identity);
+                    Instantiate(Enemies[Ene], new Vector3(x, y, z), Quaternion.identity);
                 }
                 else
                 {
                     // The rotation is drawn from whole degrees 0 to 359.
                     int Rnd = UnityEngine.Random.Range(0, 360);
-                    GameObject Clone = (GameObject)Instantiate(Enemies[Ene], new Vector3(x, y, z), Quaternion.AngleAxis(Rnd, Vector3.forward));
+                    Instantiate(Enemies[Ene], new Vector3(x, y, z), Quaternion.AngleAxis(Rnd, Vector3.forward));
                 }
             }
             catch

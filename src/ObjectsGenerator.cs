@@ -25,12 +25,12 @@ public class ObjectsGenerator : MonoBehaviour
                 if (N != NButton - 1)
                 {
                     int R = Random.Range(0, Objects.Length);
-                    GameObject part = Instantiate(Objects[R], new Vector3(transform.position.x + 0.1f, transform.position.y, transform.position.z + 0.01f), Quaternion.identity);
+                    Instantiate(Objects[R], new Vector3(transform.position.x + 0.1f, transform.position.y, transform.position.z + 0.01f), Quaternion.identity);
                     N += 1;
                 }
                 else
                 {
-                    GameObject part = Instantiate(BossButton, new Vector3(transform.position.x + 0.1f, transform.position.y, transform.position.z + 0.01f), Quaternion.identity);
+                    Instantiate(BossButton, new Vector3(transform.position.x + 0.1f, transform.position.y, transform.position.z + 0.01f), Quaternion.identity);
                     N = 0;
                 }
                

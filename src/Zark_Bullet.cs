@@ -54,7 +54,6 @@ public class Zark_Bullet : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collider)
     {
-        Player player = collider.GetComponent<Player>();
         // Only the object named Player takes damage; anything else that touches the bullet is
         // ignored.
         if (collider.gameObject == GameObject.Find("Player"))

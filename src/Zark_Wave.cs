@@ -56,7 +56,6 @@ public class Zark_Wave : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collider)
     {
-        Player player = collider.GetComponent<Player>();
         // The hit test compares against the object named Player, so no other object takes damage
         // from this contact.
         if (collider.gameObject == GameObject.Find("Player"))

@@ -13,7 +13,7 @@ public class Conveyor : MonoBehaviour
     Rigidbody2D _rigidbody;
     private bool IsEnd;
     [SerializeField] private ConveyorDir _convdir;
-    [HeaderAttribute("Speeds")]
+    [Header("Speeds")]
     public float MovingSpeed=3;
 
     [SerializeField] private float checkRadius = 0.2f;

@@ -30,7 +30,7 @@ public class Enemies : MonoBehaviour
     public float _walkTime;
 
 
-    [HeaderAttribute("Speeds")]
+    [Header("Speeds")]
     public float WalkSpeed=5;
     public float AttackSpeed=10;
 

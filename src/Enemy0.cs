@@ -37,7 +37,7 @@ public class Enemy0 : MonoBehaviour
     private float _walkTime;
 
 
-    [HeaderAttribute("Speeds")]
+    [Header("Speeds")]
     [SerializeField] private float WalkSpeed=5;
     [SerializeField] private float AttackSpeed=10;
 

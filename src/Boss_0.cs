@@ -111,11 +111,11 @@ void Start()
             if (TimerA <= 0)
             {
                 TimerA = AsteroidTimer;
-                int Asterer = UnityEngine.Random.Range(0, AsteroidField.Length);
+                int AsteroidIndex = UnityEngine.Random.Range(0, AsteroidField.Length);
 
                 // Asteroid fields are spawned at x = 0 at the boss's height, so prefabs are
                 // expected to be laid out around the centre line.
-                Instantiate(AsteroidField[Asterer], new Vector3(0, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(AsteroidField[AsteroidIndex], new Vector3(0, transform.position.y, transform.position.z), Quaternion.identity);
             }
             TimerA -= Time.deltaTime;
 
@@ -153,9 +153,9 @@ void Start()
             {
                 TimerB = BulletTimer;
                 // Bullets and AsteroidField must not be empty, or the index into them throws.
-                int Bulleter = UnityEngine.Random.Range(0, Bullets.Length);
+                int BulletIndex = UnityEngine.Random.Range(0, Bullets.Length);
 
-                Instantiate(Bullets[Bulleter], transform.position, Quaternion.identity);
+                Instantiate(Bullets[BulletIndex], transform.position, Quaternion.identity);
             }
         }
     }
@@ -248,9 +248,9 @@ void Start()
     /// </summary>
     private bool isBullet()
     {
-        foreach (Transform CheckR in BulletChecks)
+        foreach (Transform CheckB in BulletChecks)
         {
-            Collider2D[] CollidersB = Physics2D.OverlapCircleAll(CheckR.position, BulletRadius, whatIsBullet);
+            Collider2D[] CollidersB = Physics2D.OverlapCircleAll(CheckB.position, BulletRadius, whatIsBullet);
 
             for (int i = 0; i < CollidersB.Length; ++i) // for each colliders
             {
@@ -263,9 +263,9 @@ void Start()
 
     private bool isBulletLeft()
     {
-        foreach (Transform CheckR in BulletChecksLeft)
+        foreach (Transform CheckL in BulletChecksLeft)
         {
-            Collider2D[] CollidersB = Physics2D.OverlapCircleAll(CheckR.position, BulletRadius, whatIsBullet);
+            Collider2D[] CollidersB = Physics2D.OverlapCircleAll(CheckL.position, BulletRadius, whatIsBullet);
 
             for (int i = 0; i < CollidersB.Length; ++i) // for each colliders
             {

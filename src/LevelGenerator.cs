@@ -22,8 +22,8 @@ public class LevelGenerator : MonoBehaviour
     private bool BossRoom;
     private bool AugmentationRoom;
 
-    private int[] N;
-    private int i;
+    private int[] UsedBlocks;
+    private int UsedCount;
 
     private GameObject Out;
     private GameObject EnemySpawner;
@@ -37,9 +37,10 @@ public class LevelGenerator : MonoBehaviour
         // branch is not reached.
         ChallengeType = true;
         BossRoom = false;
-        // N holds indices of challenge blocks already used in this cycle; -1 marks an empty slot.
-        N = new int[BlocksWithChallenge.Length];
-        for (int i = 0; i < N.Length; ++i) N[i] = -1;
+        // UsedBlocks holds indices of challenge blocks already used in this cycle; -1 marks an empty
+        // slot.
+        UsedBlocks = new int[BlocksWithChallenge.Length];
+        for (int i = 0; i < UsedBlocks.Length; ++i) UsedBlocks[i] = -1;
     }
 
     // Update is called once per frame
@@ -47,9 +48,9 @@ public class LevelGenerator : MonoBehaviour
     {
         if (active)
         {
-            GameObject[] AObjects = GameObject.FindGameObjectsWithTag("In");
+            GameObject[] InBlocks = GameObject.FindGameObjectsWithTag("In");
 
-            if (AObjects.Length < BlocksNumber)
+            if (InBlocks.Length < BlocksNumber)
             {
                 if (ChallengeType)
                 {
@@ -62,35 +63,34 @@ public class LevelGenerator : MonoBehaviour
                     // block's Out next time; a missing Out throws, and there is no try here.
                     Destroy(Out);
 
-                    int Gamer = UnityEngine.Random.Range(0, BlocksWithChallenge.Length);
-                    for (int i = 0; i < this.i; ++i)
+                    int BlockIndex = UnityEngine.Random.Range(0, BlocksWithChallenge.Length);
+                    for (int i = 0; i < UsedCount; ++i)
                     {
-                        if (N[i] == Gamer)
+                        if (UsedBlocks[i] == BlockIndex)
                         {
-                            Gamer = UnityEngine.Random.Range(0, BlocksWithChallenge.Length);
+                            BlockIndex = UnityEngine.Random.Range(0, BlocksWithChallenge.Length);
                             i = -1;
-                            for (int j = 0; j < this.i; ++j)
+                            for (int j = 0; j < UsedCount; ++j)
                             { 
-                                if (N[j] != -1)
+                                if (UsedBlocks[j] != -1)
                                 {
-                                    if (j == N.Length - 1)
+                                    if (j == UsedBlocks.Length - 1)
                                     {
-                                        for (int t = 0; t < N.Length; ++t) N[t] = -1;
-                                        this.i = 0;
+                                        for (int t = 0; t < UsedBlocks.Length; ++t) UsedBlocks[t] = -1;
+                                        UsedCount = 0;
                                     }
                                 }
                                 else
-                                    j = this.i;
+                                    j = UsedCount;
                             }
                         }
                     }
 
-                    // The counter this.i is the shared one, not a loop variable; the history is
-                    // cleared only once every challenge block has been used.
-                    N[i] = Gamer;
-                    i++;
+                    // The history is cleared only once every challenge block has been used.
+                    UsedBlocks[UsedCount] = BlockIndex;
+                    UsedCount++;
 
-                    Instantiate(BlocksWithChallenge[Gamer], new Vector3(x, y, z), Quaternion.identity);
+                    Instantiate(BlocksWithChallenge[BlockIndex], new Vector3(x, y, z), Quaternion.identity);
                 }
                 else
                 {
@@ -101,8 +101,8 @@ public class LevelGenerator : MonoBehaviour
 
                     Destroy(Out);
 
-                    int Gamer = UnityEngine.Random.Range(0, BlocksForConnect.Length);
-                    Instantiate(BlocksForConnect[Gamer], new Vector3(x, y, z), Quaternion.identity);
+                    int BlockIndex = UnityEngine.Random.Range(0, BlocksForConnect.Length);
+                    Instantiate(BlocksForConnect[BlockIndex], new Vector3(x, y, z), Quaternion.identity);
                 }
             }
             else
@@ -116,8 +116,8 @@ public class LevelGenerator : MonoBehaviour
 
                     Destroy(Out);
 
-                    int Gamer = UnityEngine.Random.Range(0, BossBlocks.Length);
-                    Instantiate(BossBlocks[Gamer], new Vector3(x, y, z), Quaternion.identity);
+                    int BlockIndex = UnityEngine.Random.Range(0, BossBlocks.Length);
+                    Instantiate(BossBlocks[BlockIndex], new Vector3(x, y, z), Quaternion.identity);
 
                     // Set once, so exactly one boss block is ever placed.
                     BossRoom = !BossRoom;
@@ -135,17 +135,17 @@ public class LevelGenerator : MonoBehaviour
 
                 Destroy(EnemySpawner);
 
-                int Ene = UnityEngine.Random.Range(0, Enemies.Length);
+                int EnemyIndex = UnityEngine.Random.Range(0, Enemies.Length);
 
                 if (!RandomAng)
                 {
-                    Instantiate(Enemies[Ene], new Vector3(x, y, z), Quaternion.identity);
+                    Instantiate(Enemies[EnemyIndex], new Vector3(x, y, z), Quaternion.identity);
                 }
                 else
                 {
                     // The rotation is drawn from whole degrees 0 to 359.
                     int Rnd = UnityEngine.Random.Range(0, 360);
-                    Instantiate(Enemies[Ene], new Vector3(x, y, z), Quaternion.AngleAxis(Rnd, Vector3.forward));
+                    Instantiate(Enemies[EnemyIndex], new Vector3(x, y, z), Quaternion.AngleAxis(Rnd, Vector3.forward));
                 }
             }
             catch

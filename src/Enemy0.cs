@@ -23,7 +23,7 @@ public class Enemy0 : MonoBehaviour
     private bool IsMovingPlatform;
 
     private Transform _transform;
-    private int ost;
+    private int turn;
 
     private MoveState _moveStateEnemy;
     private DirectionState _directionState;
@@ -170,7 +170,7 @@ public class Enemy0 : MonoBehaviour
 
         // Random.Range gives 0–99, and % 75 folds 75–99 onto 0–24. So 1 and 2 each have a 2/100
         // chance per step, turning left or right about once in 50 steps.
-        ost = Random.Range(0, 100) % 75;
+        turn = Random.Range(0, 100) % 75;
         // While IsPlayer is true, the enemy charges at AttackSpeed in its facing direction and
         // starts the attack clip only once.
         if (IsPlayer)
@@ -194,8 +194,8 @@ public class Enemy0 : MonoBehaviour
             // State becomes Idle before Idle() runs, so Idle() also plays Enemy_0_Idle in the same
             // step. On the first step the state is already Idle, so nothing plays.
             if (_moveStateEnemy != MoveState.Idle) { _animatorController.Play("Enemy_0_Attack2"); _moveStateEnemy = MoveState.Idle; Idle(); }
-            if(ost == 1) { MoveLeft(); }
-            if(ost == 2) { MoveRight(); }
+            if(turn == 1) { MoveLeft(); }
+            if(turn == 2) { MoveRight(); }
 
             // Without corner ground on a moving platform, the enemy's x velocity matches the
             // platform.
@@ -273,16 +273,16 @@ public class Enemy0 : MonoBehaviour
     /// These fire for any trigger collider on this object. Only the Player object found at Start
     /// sets or clears IsPlayer.
     /// </summary>
-    private void OnTriggerEnter2D(Collider2D AttackCollider)
+    private void OnTriggerEnter2D(Collider2D collider)
     {
-        if (AttackCollider.gameObject == target)
+        if (collider.gameObject == target)
         {
             IsPlayer = true;
         }
     }
-    private void OnTriggerExit2D(Collider2D AttackCollider)
+    private void OnTriggerExit2D(Collider2D collider)
     {
-        if (AttackCollider.gameObject == target)
+        if (collider.gameObject == target)
         {
             IsPlayer = false;
         }

@@ -50,7 +50,7 @@ public class Zark : Player
     public GameObject Wave0;
     public GameObject ShotSpawn;
     private float ang;
-    private float ang2;
+    private float flipY;
     private float TimerS;
     private float TimerInv;
     private float TimerAt;
@@ -190,20 +190,20 @@ public class Zark : Player
             if (_directionState == DirectionState.Left)
             {
                 ang = 180;
-                ang2 = -1;
+                flipY = -1;
             }
             else
             {
                 ang = 0;
-                ang2 = 1;
+                flipY = 1;
             }
             // The wave spawns at ShotSpawn's X and the body's Y. It is rotated 180 degrees when
             // facing left, which Zark_Wave reads to choose its direction.
             GameObject newWave0 = Instantiate(Wave0, new Vector3(ShotSpawn.transform.position.x, _transform.position.y, ShotSpawn.transform.position.z), Quaternion.AngleAxis(ang, Vector3.forward));
             newWave0.GetComponent<Zark_Wave>().MovingSpeed = Wave0MovingSpeed;
-            // Flipping the Y scale by ang2 keeps the wave sprite upright after the 180 degree
+            // Flipping the Y scale by flipY keeps the wave sprite upright after the 180 degree
             // rotation.
-            newWave0.transform.localScale = new Vector3(newWave0.transform.localScale.x, newWave0.transform.localScale.y * ang2, newWave0.transform.localScale.z);
+            newWave0.transform.localScale = new Vector3(newWave0.transform.localScale.x, newWave0.transform.localScale.y * flipY, newWave0.transform.localScale.z);
         }
     }
 

@@ -19,7 +19,7 @@ public class Ship_Bullet : MonoBehaviour
     public bool DestroyAfterDamage = true;
     private Rigidbody2D _rigidbody;
     public float TimerE;
-    private GameObject N;
+    private GameObject LastHit;
     // Start is called before the first frame update
     void Start()
     {
@@ -71,12 +71,12 @@ public class Ship_Bullet : MonoBehaviour
                 if (colliders[i].gameObject.CompareTag("Enemy"))
                 {
                     target = colliders[i].gameObject;
-                    // N holds the last object damaged. A bullet that survives its hit will not
-                    // damage the same enemy again on the following steps.
-                    if (N != target)
+                    // LastHit holds the last object damaged. A bullet that survives its hit will
+                    // not damage the same enemy again on the following steps.
+                    if (LastHit != target)
                     {
                         target.GetComponent<DamageReceiver>().Receive(Bullet_Damage);
-                        N = target;
+                        LastHit = target;
                         if (DestroyAfterDamage)
                         {
                             Destroy(gameObject);
@@ -90,12 +90,12 @@ public class Ship_Bullet : MonoBehaviour
                 else if (colliders[i].gameObject.CompareTag("EnemyBoss"))
                 {
                     target = colliders[i].gameObject;
-                    if (N != target)
+                    if (LastHit != target)
                     {
                         // Bosses take damage through BossDamageReceiver rather than
                         // DamageReceiver, chosen by tag.
                         target.GetComponent<BossDamageReceiver>().Receive(Bullet_Damage);
-                        N = target;
+                        LastHit = target;
                         if (DestroyAfterDamage)
                         {
                             Destroy(gameObject);

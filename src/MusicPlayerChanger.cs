@@ -11,7 +11,7 @@ public class MusicPlayerChanger : MonoBehaviour
         {
             if (Global.BossRoom)
             {
-                Repeater();
+                FadeInBossMusic();
                 return;
             }            
         }
@@ -19,12 +19,12 @@ public class MusicPlayerChanger : MonoBehaviour
         {
             if (!Global.BossRoom)
             {               
-                AntiRepeater();
+                FadeOutBossMusic();
             }
         }       
     }
 
-    void Repeater() 
+    void FadeInBossMusic() 
     {
         if (MusicPlayer0.GetComponent<MusicPlay>().volume_adjuster < 1)
         {
@@ -45,7 +45,7 @@ public class MusicPlayerChanger : MonoBehaviour
         }
     }
 
-    void AntiRepeater()
+    void FadeOutBossMusic()
     {
         if (MusicPlayer1.GetComponent<MusicPlay>().volume_adjuster < 1)
         {
